@@ -1,0 +1,33 @@
+using UnityEngine;
+/// <summary>
+/// Spins this object about y by 0.1 degree per frame, like RotateCam does about z.
+/// </summary>
+[System.Serializable]
+public class Rotatebike : MonoBehaviour {
+	
+	
+	public int loopCount = 0;
+
+
+	void Start () {
+	}
+	
+	void Update () {
+
+		
+		loopCount -= 1;
+		
+		float tmpVector = loopCount * 0.1f;
+		Quaternion tmpVecNorm = transform.rotation;
+		Vector3 tmpVecY = tmpVecNorm.eulerAngles;
+		
+		tmpVecY.y = tmpVector;
+		tmpVecNorm.eulerAngles = tmpVecY;
+		transform.rotation = tmpVecNorm;
+		// Never true while loopCount only decreases.
+		if (loopCount > 3590)
+		{
+			loopCount = 1;
+		}
+	}
+}
