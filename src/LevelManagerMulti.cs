@@ -93,6 +93,8 @@ public class LevelManagerMulti : MonoBehaviour {
 	public virtual void Start()
 	{
 		Time.timeScale = 0;
+		// One slot per player number: the server (0) and each connection it allows.
+		playerTs = new Transform[Network.maxConnections + 1];
 		doServerRestart = false;
 		restartLevel = false;
 		raceStarted = 0;
