@@ -13,6 +13,10 @@ static class Scene
 	public static void Begin(params string[] scenes)
 	{
 		Loop.Reset();
+		MenuBackground.newBikeMat = MenuBackground.newTrackMat = 0;
+		AdmobAd.Instance().LastBannerRequest = null;
+		LevelManagerMulti.myPlayerNum = 0;
+		LevelManagerMulti.showWaitMessage = LevelManagerMulti.showBackdrop = false;
 		foreach (string s in scenes) Loop.Register(s, () => { });
 	}
 
