@@ -31,7 +31,7 @@ public static class Program
 /// <summary>The objects of the "GameplayLevel" scene, with the inspector fields a scene would hold.</summary>
 public static class GameplayScene
 {
-	static int target;
+	public static int nextPiece;
 	static LevelManager manager;
 
 	public static GameObject Make(string name, Transform parent, params Type[] components)
@@ -85,9 +85,14 @@ public static class GameplayScene
 		return Make(name, null, typeof(GUIText)).transform;
 	}
 
+	public static Transform Joystick(string name)
+	{
+		return Make(name, null, typeof(GUITexture)).transform;
+	}
+
 	public static LevelManager Build(int tracks, int pieces)
 	{
-		target = 2;
+		nextPiece = 2;
 		Make("Main Camera", null, typeof(Camera), typeof(AudioSource)).tag = "MainCamera";
 		manager = (LevelManager)Make("LevelManager", null, typeof(LevelManager)).GetComponent(typeof(LevelManager));
 		manager.levelTracks = new GameObject[tracks];
@@ -95,8 +100,8 @@ public static class GameplayScene
 		manager.playerT = Rider(null).transform;
 		manager.timeTextObj = Text("TimeText");
 		manager.messageTextObj = Text("MessageText");
-		manager.joystickBgd = Make("JoystickBgd", null, typeof(GUITexture)).transform;
-		manager.joystickMtl = Make("JoystickMtl", null, typeof(GUITexture)).transform;
+		manager.joystickBgd = Joystick("JoystickBgd");
+		manager.joystickMtl = Joystick("JoystickMtl");
 		manager.bikeMaterials = Materials(Color.red, Color.green, new Color(0, 0, 1));
 		manager.trackMaterials = Materials(Color.white, Color.magenta);
 		manager.startMat = Materials(Color.black)[0];
@@ -113,13 +118,18 @@ public static class GameplayScene
 	/// <summary>Points the rider at the next cube marker at the given speed, as a player steering would.</summary>
 	public static void Steer(float speed)
 	{
-		Transform track = manager.startPoint.parent;
-		Vector3 goal = track.FindChild("GridPiece" + target).GetChild(3).GetChild(0).position;
-		if (Vector3.Distance(manager.playerT.position, goal) < 2)
+		Steer(manager.playerT, manager.startPoint.parent, speed);
+	}
+
+	/// <summary>Points the rider at the first cube marker of GridPiece nextPiece; once there, at the next piece's.</summary>
+	public static void Steer(Transform rider, Transform track, float speed)
+	{
+		Vector3 goal = track.FindChild("GridPiece" + nextPiece).GetChild(3).GetChild(0).position;
+		if (Vector3.Distance(rider.position, goal) < 2)
 		{
-			target = target % (track.childCount - 1) + 1;
-			goal = track.FindChild("GridPiece" + target).GetChild(3).GetChild(0).position;
+			nextPiece = nextPiece % (track.childCount - 1) + 1;
+			goal = track.FindChild("GridPiece" + nextPiece).GetChild(3).GetChild(0).position;
 		}
-		manager.playerT.rigidbody.velocity = (goal - manager.playerT.position).normalized * speed;
+		rider.rigidbody.velocity = (goal - rider.position).normalized * speed;
 	}
 }

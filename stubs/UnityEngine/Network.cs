@@ -57,7 +57,9 @@ namespace UnityEngine
 
 		void Send(string name, object target, object[] args, bool here)
 		{
-			Network.Sent.Add(new RPCCall { name = name, target = target, args = args, sender = Network.player });
+			RPCCall call = new RPCCall { name = name, target = target, args = args, sender = Network.player };
+			Network.Sent.Add(call);
+			if (Equals(target, RPCMode.AllBuffered) || Equals(target, RPCMode.OthersBuffered)) Network.Buffered.Add(call);
 			if (!here) return;
 			foreach (Component c in gameObject.GetComponents(typeof(MonoBehaviour)))
 			{
@@ -81,6 +83,8 @@ namespace UnityEngine
 		public static int maxConnections;
 		/// <summary>Every RPC sent from this peer, in order.</summary>
 		public static readonly List<RPCCall> Sent = new List<RPCCall>();
+		/// <summary>The buffered RPCs a peer joining now would get.</summary>
+		public static readonly List<RPCCall> Buffered = new List<RPCCall>();
 		public static readonly List<NetworkPlayer> Closed = new List<NetworkPlayer>();
 		static List<GameObject> instantiated = new List<GameObject>();
 
@@ -130,7 +134,7 @@ namespace UnityEngine
 		/// <summary>Drops the buffered RPCs this player sent.</summary>
 		public static void RemoveRPCs(NetworkPlayer p)
 		{
-			Sent.RemoveAll(c => c.sender == p && (Equals(c.target, RPCMode.AllBuffered) || Equals(c.target, RPCMode.OthersBuffered)));
+			Buffered.RemoveAll(c => c.sender == p);
 		}
 
 		public static void CloseConnection(NetworkPlayer target, bool sendDisconnectionNotification) { Closed.Add(target); }
@@ -141,6 +145,7 @@ namespace UnityEngine
 			player = new NetworkPlayer(0);
 			maxConnections = 0;
 			Sent.Clear();
+			Buffered.Clear();
 			Closed.Clear();
 			instantiated.Clear();
 		}
