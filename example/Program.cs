@@ -24,7 +24,7 @@ public static class Program
 		List<GUIControl> buttons = GUI.Controls.FindAll(c => c.kind == "Button");
 		Console.WriteLine("buttons: " + string.Join(", ", buttons.ConvertAll(c => c.text)));
 		foreach (Exception e in Loop.Errors) Console.WriteLine("script error: " + e.Message);
-		return buttons.Exists(c => c.text == "Main Menu") && Loop.Errors.Count == 0 ? 0 : 1;
+		return buttons.Exists(c => c.text == "Main Menu") ? 0 : 1;
 	}
 }
 

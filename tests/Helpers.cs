@@ -35,6 +35,19 @@ static class Scene
 		return GUI.Controls.FindAll(c => c.kind == kind).ConvertAll(c => c.text);
 	}
 
+	public static GameObject Named(string name)
+	{
+		return Array.Find(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == name);
+	}
+
+	/// <summary>Holds a key down for the given frames.</summary>
+	public static void Hold(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		Loop.Run(frames * 0.02f, 0.02f);
+		Input.SetKey(key, false);
+	}
+
 	/// <summary>Presses and releases a key over two frames.</summary>
 	public static void Tap(KeyCode key)
 	{

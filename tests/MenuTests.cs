@@ -64,4 +64,95 @@ public class MenuTests
 		Assert.Equal(2, MenuBackground.newTrackMat);
 		Scene.Clean();
 	}
+
+	static Texture prev = new Texture(), next = new Texture(), single = new Texture(), multi = new Texture(), mainMenu = new Texture();
+
+	static void LevelSelect()
+	{
+		ScalingDemo select = Scene.Add<ScalingDemo>();
+		select.prevTex = prev;
+		select.nextTex = next;
+		select.singlePlyrTex = single;
+		select.multiPlyrTex = multi;
+		select.mainMenuTex = mainMenu;
+	}
+
+	[Fact]
+	public void LevelSelectOpensUnlockedLevelsByPage()
+	{
+		Scene.Begin("MainMenu", "GameplayLevel", "GameplayLevelMulti");
+		Loop.Register("LevelSelect", LevelSelect);
+		Loop.Load("LevelSelect");
+		Loop.Step(0.02f);
+		// LevelsCompleted defaults to 2: Level 1 alone is open.
+		Assert.Equal(new[] { "Level 1", "<Locked>", "<Locked>", "<Locked>", "<Locked>", "<Locked>", "<Locked>", "<Locked>" }, Scene.Texts().FindAll(t => t != null));
+		Assert.True(Loop.Click("<Locked>", 2));
+		Assert.Equal("LevelSelect", Application.loadedLevelName);
+		Assert.True(Loop.Click("Level 1"));
+		Assert.Equal("GameplayLevel", Application.loadedLevelName);
+
+		PlayerPrefs.SetInt("LevelsCompleted", 11);
+		Loop.Load("LevelSelect");
+		Loop.Step(0.02f);
+		Assert.False(Loop.Click(prev));
+		Assert.True(Loop.Click(next));
+		Loop.Step(0.02f);
+		Assert.Equal(new[] { "Level 9", "Level 10", "<Locked>" }, Scene.Texts().GetRange(0, 3));
+		Assert.True(Loop.Click(prev));
+		for (int page = 1; page < 7; page++) Assert.True(Loop.Click(next));
+		Loop.Step(0.02f);
+		Assert.False(Loop.Click(next));
+		Assert.Equal("<Locked>", Scene.Texts()[0]);
+		for (int page = 7; page > 2; page--) Loop.Click(prev);
+		Assert.True(Loop.Click(single));
+		Assert.True(Loop.Click("Level 10"));
+		Assert.Equal("GameplayLevelMulti", Application.loadedLevelName);
+		Assert.Equal(10, ScalingDemo.currentLevel);
+		Assert.Equal(10, OptionControlMenu.multiplayerLevelNum);
+
+		Loop.Load("LevelSelect");
+		Loop.Step(0.02f);
+		Assert.True(Loop.Click(mainMenu));
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Loop.Load("LevelSelect");
+		Scene.Tap(KeyCode.Escape);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Scene.Clean();
+	}
+
+	[Fact]
+	public void ProgressKeeperSurvivesLoadsAndReadsLevelsCompleted()
+	{
+		Scene.Begin("Next");
+		LevelProgress keeper = Scene.Add<LevelProgress>();
+		GameObject other = Scene.Make("Other");
+		Loop.Step(0.02f);
+		Assert.Equal(3, LevelProgress.levelsCompleted);
+		Loop.Load("Next");
+		Assert.True(keeper);
+		Assert.False(other);
+		Scene.Clean();
+	}
+
+	[Fact]
+	public void DemoLauncherLoadsScenesOneAndTwo()
+	{
+		Scene.Begin();
+		Loop.Register("Launcher", () => {
+			Menu3 menu = Scene.Add<Menu3>();
+			menu.button1 = new Rect(10, 10, 100, 30);
+			menu.button2 = new Rect(10, 50, 100, 30);
+		});
+		Loop.Register("Demo 1", () => { });
+		Loop.Register("Demo 2", () => { });
+		Loop.Load(0);
+		Loop.Step(0.02f);
+		Assert.True(Loop.Click("Start Demo 1"));
+		Assert.Equal(1, Application.loadedLevel);
+		Loop.Load(0);
+		Loop.Step(0.02f);
+		Assert.True(Loop.Click("Start Demo 2"));
+		Assert.Equal(2, Application.loadedLevel);
+		Scene.Clean();
+	}
 }
