@@ -18,7 +18,7 @@ namespace UnityEngine
 	public class GUIStyle { }
 	public class GUISkin : Object { public Font font; }
 	public class GUILayoutOption { internal float width; }
-	public enum EventType { MouseDown, MouseUp, Repaint, Layout }
+	public enum EventType { Repaint }
 	public class Event
 	{
 		public EventType type = EventType.Repaint;

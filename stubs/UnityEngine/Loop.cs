@@ -87,8 +87,9 @@ namespace UnityEngine
 		/// <summary>Clicks the index-th control of the last frame showing this text or texture: press, then release.</summary>
 		public static bool Click(object content, int index = 0)
 		{
-			GUIControl c = GUI.Controls.FindAll(k => (content is string && k.text == (string)content) || (k.image != null && k.image == content as Texture)).Find(k => index-- == 0);
-			if (c == null) return false;
+			List<GUIControl> found = GUI.Controls.FindAll(k => (content is string && k.text == (string)content) || (k.image != null && k.image == content as Texture));
+			if (index >= found.Count) return false;
+			GUIControl c = found[index];
 			Input.mousePosition = new Vector3(c.rect.center.x, Screen.height - c.rect.center.y, 0);
 			Input.SetMouseButton(0, true);
 			Step(0.02f);
@@ -198,8 +199,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, Escape, Tab, Comma, Period, Plus, Minus, Space, Return, F1
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow, LeftShift, Escape, Tab, Comma, Period, Plus, Minus, F1
 	}
 
 	/// <summary>Input as the host sets it; Down and Up hold only in the frame of the change.</summary>

@@ -27,8 +27,6 @@ namespace UnityEngine
 	public struct NetworkMessageInfo
 	{
 		public double timestamp;
-		public NetworkPlayer sender;
-		public NetworkView networkView;
 	}
 
 	/// <summary>One recorded RPC: its name, its target (an RPCMode or a NetworkPlayer) and its arguments.</summary>
@@ -68,7 +66,7 @@ namespace UnityEngine
 				ParameterInfo[] ps = m.GetParameters();
 				List<object> given = new List<object>(args);
 				if (ps.Length == args.Length + 1 && ps[ps.Length - 1].ParameterType == typeof(NetworkMessageInfo))
-					given.Add(new NetworkMessageInfo { timestamp = Network.time, sender = Network.player, networkView = this });
+					given.Add(new NetworkMessageInfo { timestamp = Network.time });
 				Loop.Invoke(c, m, given.ToArray());
 				return;
 			}

@@ -26,42 +26,35 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = Copy(original);
-			copy.transform.position = position;
-			copy.transform.rotation = rotation;
-			return Wake(original, copy);
+			return Place(original, Copy(original), position, rotation);
 		}
 
+		/// <summary>The copy keeps the original's world position and rotation.</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject copy = Copy(original);
 			Transform from = original is GameObject ? ((GameObject)original).transform : ((Component)original).transform;
-			copy.transform.position = from.position;
-			copy.transform.rotation = from.rotation;
-			return Wake(original, copy);
+			return Place(original, Copy(original), from.position, from.rotation);
 		}
-
-		[ThreadStatic] static Dictionary<Object, Object> cloneMap;
 
 		/// <summary>Copies the object's whole hierarchy; references inside it point at the copies.</summary>
-		static GameObject Copy(Object original)
+		static Dictionary<Object, Object> Copy(Object original)
 		{
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
-			cloneMap = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-			GameObject copy = CopyTree(source);
-			foreach (Object o in new List<Object>(cloneMap.Values))
+			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+			GameObject copy = CopyTree(source, map);
+			foreach (Object o in map.Values)
 				for (Type t = o.GetType(); t != typeof(Object); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(o, Remap(f.GetValue(o)));
+						if (!f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(o, Remap(f.GetValue(o), map));
 			copy.transform.parentT = null;
 			copy.name = source.name + "(Clone)";
-			return copy;
+			return map;
 		}
 
-		static GameObject CopyTree(GameObject source)
+		static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
 		{
 			GameObject copy = (GameObject)source.MemberwiseClone();
-			cloneMap[source] = copy;
+			map[source] = copy;
 			copy.components = new List<Component>();
 			foreach (Component c in source.components)
 			{
@@ -69,37 +62,36 @@ namespace UnityEngine
 				k.owner = copy;
 				if (k is MonoBehaviour) ((MonoBehaviour)k).started = false;
 				copy.components.Add(k);
-				cloneMap[c] = k;
+				map[c] = k;
 			}
-			foreach (Transform child in source.transform.children) CopyTree(child.gameObject);
+			foreach (Transform child in source.transform.children) CopyTree(child.gameObject, map);
 			return copy;
 		}
 
-		static object Remap(object value)
+		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			Object o = value as Object;
 			Object mapped;
-			if (!ReferenceEquals(o, null)) return cloneMap.TryGetValue(o, out mapped) ? mapped : o;
+			if (!ReferenceEquals(o, null)) return map.TryGetValue(o, out mapped) ? mapped : o;
 			IList list = value as IList;
 			if (list == null) return value;
 			IList copy = value is Array ? (IList)((Array)value).Clone() : (IList)Activator.CreateInstance(value.GetType());
 			for (int i = 0; i < list.Count; i++)
-				if (value is Array) copy[i] = Remap(list[i]); else copy.Add(Remap(list[i]));
+				if (value is Array) copy[i] = Remap(list[i], map); else copy.Add(Remap(list[i], map));
 			return copy;
 		}
 
-		static Object Wake(Object original, GameObject copy)
+		/// <summary>Puts the copies in the scene, sends Awake, and returns the copy of the original.</summary>
+		static Object Place(Object original, Dictionary<Object, Object> map, Vector3 position, Quaternion rotation)
 		{
-			Object result = original is GameObject ? copy : cloneMap[original];
-			foreach (Object o in new List<Object>(cloneMap.Values))
-			{
-				GameObject go = o as GameObject;
-				if (go == null) continue;
-				Loop.objects.Add(go);
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && go.activeInHierarchy) Loop.Call(c, "Awake");
-			}
-			return result;
+			GameObject root = (GameObject)map[original as GameObject ?? ((Component)original).gameObject];
+			root.transform.position = position;
+			root.transform.rotation = rotation;
+			foreach (Object o in map.Values)
+				if (o is GameObject) Loop.objects.Add((GameObject)o);
+			foreach (Object o in map.Values)
+				if (o is MonoBehaviour && ((MonoBehaviour)o).gameObject.activeInHierarchy) Loop.Call((MonoBehaviour)o, "Awake");
+			return map[original];
 		}
 
 		public static void Destroy(Object obj) { Destroy(obj, 0); }
@@ -132,7 +124,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { activeSelf = value; } }
-		public void SetActive(bool value) { activeSelf = value; }
 
 		public Component AddComponent(Type type)
 		{
@@ -227,7 +218,6 @@ namespace UnityEngine
 				rotation = r;
 			}
 		}
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public Vector3 position
 		{
