@@ -25,9 +25,9 @@ static class Scene
 		return GameplayScene.Make(name, parent, components);
 	}
 
-	public static T Add<T>(string name = null, Transform parent = null) where T : Component
+	public static T Add<T>(string name = null) where T : Component
 	{
-		return (T)Make(name ?? typeof(T).Name, parent, typeof(T)).GetComponent(typeof(T));
+		return (T)Make(name ?? typeof(T).Name, null, typeof(T)).GetComponent(typeof(T));
 	}
 
 	public static List<string> Texts(string kind = "Button")
@@ -51,9 +51,7 @@ static class Scene
 	/// <summary>Presses and releases a key over two frames.</summary>
 	public static void Tap(KeyCode key)
 	{
-		Input.SetKey(key, true);
-		Loop.Step(0.02f);
-		Input.SetKey(key, false);
+		Hold(key, 1);
 		Loop.Step(0.02f);
 	}
 
