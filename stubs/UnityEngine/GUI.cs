@@ -28,7 +28,7 @@ namespace UnityEngine
 	public static class GUI
 	{
 		static GUISkin defaultSkin = new GUISkin(), chosenSkin;
-		static Stack<Rect> groups = new Stack<Rect>(); // x, y: content offset; width, height unused
+		static Stack<Vector2> groups = new Stack<Vector2>(); // content offsets
 		static Stack<Rect> clips = new Stack<Rect>();
 		public static List<GUIControl> Controls = new List<GUIControl>();
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -37,7 +37,7 @@ namespace UnityEngine
 		/// <summary>Null resets the skin to the default.</summary>
 		public static GUISkin skin { get { return chosenSkin ?? defaultSkin; } set { chosenSkin = value; } }
 
-		internal static Vector2 offset { get { return groups.Count > 0 ? new Vector2(groups.Peek().x, groups.Peek().y) : Vector2.zero; } }
+		internal static Vector2 offset { get { return groups.Count > 0 ? groups.Peek() : Vector2.zero; } }
 		static Rect clip { get { return clips.Count > 0 ? clips.Peek() : new Rect(-1e6f, -1e6f, 2e6f, 2e6f); } }
 
 		internal static void BeginFrame()
@@ -60,11 +60,17 @@ namespace UnityEngine
 		/// <summary>Opens a group whose content starts at contentOrigin (relative to the open group) and is clipped to area.</summary>
 		internal static void Push(Vector2 contentOrigin, Rect area)
 		{
+			clips.Push(Visible(area));
+			groups.Push(offset + contentOrigin);
+		}
+
+		/// <summary>The part of a rect of the open group that its clip shows, in GUI space (empty: zero size).</summary>
+		static Rect Visible(Rect r)
+		{
 			Vector2 o = offset;
-			Rect c = clip, a = new Rect(area.x + o.x, area.y + o.y, area.width, area.height);
-			float x = Math.Max(c.x, a.x), y = Math.Max(c.y, a.y);
-			clips.Push(new Rect(x, y, Math.Max(0, Math.Min(c.xMax, a.xMax) - x), Math.Max(0, Math.Min(c.yMax, a.yMax) - y)));
-			groups.Push(new Rect(o.x + contentOrigin.x, o.y + contentOrigin.y, 0, 0));
+			Rect c = clip;
+			float x = Math.Max(c.x, r.x + o.x), y = Math.Max(c.y, r.y + o.y);
+			return new Rect(x, y, Math.Max(0, Math.Min(c.xMax, r.xMax + o.x) - x), Math.Max(0, Math.Min(c.yMax, r.yMax + o.y) - y));
 		}
 
 		internal static void Pop()
@@ -76,15 +82,13 @@ namespace UnityEngine
 		/// <summary>Records a visible control and tells whether the left button was released over it.</summary>
 		static bool Record(string kind, Rect position, string text, Texture image)
 		{
-			Vector2 o = offset;
-			Rect c = clip, g = new Rect(position.x + o.x, position.y + o.y, position.width, position.height);
-			float x = Math.Max(c.x, g.x), y = Math.Max(c.y, g.y), w = Math.Min(c.xMax, g.xMax) - x, h = Math.Min(c.yMax, g.yMax) - y;
-			if (w <= 0 || h <= 0) return false;
-			Vector3 a = matrix.MultiplyPoint(new Vector3(x, y, 0)), b = matrix.MultiplyPoint(new Vector3(x + w, y + h, 0));
+			Rect v = Visible(position);
+			if (v.width <= 0 || v.height <= 0) return false;
+			Vector3 a = matrix.MultiplyPoint(new Vector3(v.x, v.y, 0)), b = matrix.MultiplyPoint(new Vector3(v.xMax, v.yMax, 0));
 			Controls.Add(new GUIControl { kind = kind, rect = new Rect(a.x, a.y, b.x - a.x, b.y - a.y), text = text, image = image });
 			if (!Input.GetMouseButtonUp(0)) return false;
 			Vector2 m = matrix.inverse.MultiplyPoint(new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y, 0));
-			return new Rect(x, y, w, h).Contains(m);
+			return v.Contains(m);
 		}
 
 		public static bool Button(Rect position, string text) { return Record("Button", position, text, null); }

@@ -140,12 +140,17 @@ namespace UnityEngine
 
 		static bool Live(MonoBehaviour b) { return !b.Gone && b.enabled && b.gameObject.activeInHierarchy; }
 
+		static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
+		/// <summary>The script's method of that name, whatever its access (looked up once per type).</summary>
 		internal static MethodInfo Find(Type type, string name)
 		{
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			MethodInfo found;
+			if (methods.TryGetValue((type, name), out found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name) return m;
-			return null;
+					if (m.Name == name && found == null) found = m;
+			return methods[(type, name)] = found;
 		}
 
 		/// <summary>Runs a script's message; its exception is printed and kept, as Unity logs it.</summary>
@@ -219,11 +224,13 @@ namespace UnityEngine
 
 		public static bool GetKey(string name) { return held.Contains(name); }
 		public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
-		public static bool GetKeyDown(KeyCode key) { return GetKey(key) && !before.Contains(Name(key)); }
-		public static bool GetKeyUp(KeyCode key) { return !GetKey(key) && before.Contains(Name(key)); }
+		public static bool GetKeyDown(KeyCode key) { return Down(Name(key)); }
+		public static bool GetKeyUp(KeyCode key) { return Up(Name(key)); }
 		public static bool GetMouseButton(int button) { return GetKey("mouse " + button); }
-		public static bool GetMouseButtonDown(int button) { return GetKey("mouse " + button) && !before.Contains("mouse " + button); }
-		public static bool GetMouseButtonUp(int button) { return !GetKey("mouse " + button) && before.Contains("mouse " + button); }
+		public static bool GetMouseButtonDown(int button) { return Down("mouse " + button); }
+		public static bool GetMouseButtonUp(int button) { return Up("mouse " + button); }
+		static bool Down(string name) { return held.Contains(name) && !before.Contains(name); }
+		static bool Up(string name) { return !held.Contains(name) && before.Contains(name); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
 
 		internal static void EndFrame() { before = new HashSet<string>(held); }
