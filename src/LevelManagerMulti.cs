@@ -498,6 +498,24 @@ public class LevelManagerMulti : MonoBehaviour {
 		}
 	}
 	
+	[RPC]
+	public virtual void GetTrackNum(Int32 number)
+	{
+		// The server has spawned level number's track: a client spawns its own player at that
+		// level's start spot, as StartNewGame does for the server.
+		if (Network.isClient) {
+			SpawnPlayers spawnPlayers = (GameObject.FindGameObjectWithTag("BTMenu").transform.GetComponent(typeof(SpawnPlayers))) as SpawnPlayers;
+			Transform transform = spawnPlayers.startSpots[number];
+			Network.Instantiate(spawnPlayers.connectedGameObject,transform.localPosition,transform.rotation,0);
+		}
+	}
+	
+	[RPC]
+	public virtual void SetEndLevel(Int32 tmpEndLevel)
+	{
+		SpawnPlayers.endLevel = true;
+	}
+	
 	public virtual void ColorTrack()
 	    {
 	        GameObject tmpTrackT = GameObject.FindGameObjectWithTag("Track");

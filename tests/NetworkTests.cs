@@ -27,13 +27,13 @@ public class NetworkTests
 		return Loop.Prefab(root);
 	}
 
-	// The GameplayLevelMulti scene: the level manager with its NetworkView, a rider under its net player,
-	// and the "BTMenu" object with the player prefab, two tracks tagged "Track" and their start spots.
+	// The GameplayLevelMulti scene: the level manager with its NetworkView (playerT unset: SetupLevel
+	// finds the bike of the own NetPlayer), and the "BTMenu" object with the player prefab, two tracks
+	// tagged "Track" and their start spots.
 	static LevelManagerMulti Multi()
 	{
 		Scene.Make("Main Camera", null, typeof(Camera), typeof(AudioSource)).tag = "MainCamera";
 		LevelManagerMulti m = current = (LevelManagerMulti)Scene.Make("LevelManager", null, typeof(LevelManagerMulti), typeof(NetworkView)).GetComponent(typeof(LevelManagerMulti));
-		m.playerT = GameplayScene.Rider(Scene.Make("NetPlayer").transform).transform;
 		m.timeTextObj = GameplayScene.Text("TimeText");
 		m.messageTextObj = GameplayScene.Text("MessageText");
 		m.otherTextObj = GameplayScene.Text("OtherText");
@@ -82,14 +82,21 @@ public class NetworkTests
 		return Network.Sent.FindAll(c => c.name == name).Count;
 	}
 
+	// LevelManagerMulti.Update reads playerT every frame, and it is unset until SetupLevel finds the
+	// own bike: those frames throw in Update, as in Unity. Exactly those errors are allowed.
+	static void Clean()
+	{
+		Loop.Errors.RemoveAll(e => e is System.NullReferenceException && e.TargetSite == typeof(LevelManagerMulti).GetMethod("Update"));
+		Scene.Clean();
+	}
+
 	[Fact]
 	public void ServerRunsTheRaceNamesTheWinnerAndOffersTheNextLevel()
 	{
-		LevelManagerMulti m = Load(true);
 		ScalingDemo.levelsCompleted = 4;
 		OptionControlMenu.multiplayerLevelNum = 2;
+		LevelManagerMulti m = Load(true);
 		Assert.Equal(0, Time.timeScale);
-		m.StartNewGame();
 		Transform track = GameObject.FindGameObjectWithTag("Track").transform;
 		Assert.Equal("Track2(Clone)", track.name);
 		Assert.Same(m.startMat, track.FindChild("GridPiece3").GetChild(3).GetChild(2).renderer.material);
@@ -121,14 +128,18 @@ public class NetworkTests
 		Assert.Equal(1, Sent("SetStopTime"));
 		Assert.Empty(Network.Buffered); // removed before the reload
 		Assert.NotSame(m, current);
-		Scene.Clean();
+		Loop.Step(0.02f); // the next round is spawned
+		Assert.False(SpawnPlayers.endLevel || SpawnPlayers.reinitLevel);
+		Assert.Equal("Track1(Clone)", GameObject.FindGameObjectWithTag("Track").name);
+		Assert.Single(GameObject.FindGameObjectsWithTag("NetPlayer"));
+		Assert.Equal(2, Sent("GetTrackNum"));
+		Clean();
 	}
 
 	[Fact]
 	public void FastestTotalWinsAndTheLevelChoiceComesFifteenSecondsLater()
 	{
 		LevelManagerMulti m = Load(true);
-		m.StartNewGame();
 		Loop.Step(0.02f);
 		Loop.Click("Start Race");
 		// Finishes reported by the clients, delivered by the host; a tie keeps the first.
@@ -141,13 +152,14 @@ public class NetworkTests
 		Assert.DoesNotContain("-", Scene.Texts());
 		Loop.Run(0.3f, 0.02f);
 		Assert.Equal(new[] { "-", "+", "Level 1" }, Scene.Texts());
-		Scene.Clean();
+		Clean();
 	}
 
 	[Fact]
 	public void RestartOnTheServerEndsTheRoundAndLateJoinersAreDropped()
 	{
 		LevelManagerMulti m = Load(true);
+		Loop.Click("Start Race");
 		m.OnPlayerConnected(new NetworkPlayer(1));
 		Assert.Empty(Network.Closed);
 		LevelVars.serverPressedRestartc = true;
@@ -159,7 +171,7 @@ public class NetworkTests
 		Assert.Equal(new[] { new NetworkPlayer(2) }, Network.Closed);
 		Loop.Run(2.1f, 0.02f);
 		Assert.Equal(1, m.raceStarted);
-		Scene.Clean();
+		Clean();
 	}
 
 	[Fact]
@@ -167,13 +179,17 @@ public class NetworkTests
 	{
 		LevelManagerMulti m = Load(false);
 		// The server's track and RPCs, delivered by the host: sent half a second ago.
-		Object.Instantiate(spawn.levelTracks[0]);
+		Object.Instantiate(spawn.levelTracks[1]);
+		m.GetTrackNum(1);
+		Transform own = GameObject.FindGameObjectWithTag("NetPlayer").transform;
+		Assert.Equal(spawn.startSpots[1].localPosition, own.position);
 		m.SetupLevel(4, new NetworkMessageInfo { timestamp = Network.time - 0.5 });
 		m.SetClientPlayerNumber(5);
 		m.SetStartTime(0);
 		Assert.Equal(2.5f, Camera.main.audio.delay, 3);
 		Assert.Equal("GameSoundtrack4", Camera.main.audio.clip.name);
 		Assert.Equal(1, LevelManagerMulti.myPlayerNum);
+		Assert.Same(own.GetChild(0), m.playerT);
 		RideToFinish(m);
 		RPCCall finish = Network.Sent.Find(c => c.name == "PlayerFinished");
 		Assert.Equal(RPCMode.Server, finish.target);
@@ -182,12 +198,15 @@ public class NetworkTests
 		Assert.Equal(0, m.raceStarted);
 
 		m.ShowWinner(1);
+		m.SetEndLevel(0);
+		Assert.True(SpawnPlayers.endLevel);
 		Loop.Run(14.4f, 0.02f);
 		Assert.Empty(Scene.Texts("Texture"));
 		Loop.Run(0.2f, 0.02f);
 		Assert.Same(title, GUI.Controls[0].image);
 		Loop.Run(0.5f, 0.02f);
 		Assert.NotSame(m, current);
+		Assert.False(SpawnPlayers.endLevel);
 		Assert.Same(title, GUI.Controls[0].image);
 
 		// A late joiner is told to wait: the next start says so.
@@ -195,7 +214,7 @@ public class NetworkTests
 		Loop.Load("GameplayLevelMulti");
 		Loop.Step(0.02f);
 		Assert.Equal("wait for next level", current.timeTextObj.guiText.text);
-		Scene.Clean();
+		Clean();
 	}
 
 	[Fact]
@@ -203,8 +222,8 @@ public class NetworkTests
 	{
 		LevelManagerMulti m = Load(true);
 		GameObject prefab = spawn.connectedGameObject;
-		MenuBackground.newBikeMat = 1;
-		SetupNetworkPlayer own = ((GameObject)Network.Instantiate(prefab, Vector3.zero, Quaternion.identity, 0)).GetComponent<SetupNetworkPlayer>();
+		MenuBackground.newBikeMat = 1; // before the spawned player starts
+		SetupNetworkPlayer own = GameObject.FindGameObjectWithTag("NetPlayer").GetComponent<SetupNetworkPlayer>();
 		SetupNetworkPlayer other = ((GameObject)Object.Instantiate(prefab)).GetComponent<SetupNetworkPlayer>();
 		other.networkView.isMine = false;
 		Loop.Step(0.02f);
@@ -231,6 +250,6 @@ public class NetworkTests
 		other.SetServerPlayerTPlyrNbr(3);
 		other.SetServerPlayerTPlyrNbr(9); // past the players: dropped
 		Assert.Same(other.transform, LevelManagerMulti.playerTs[3]);
-		Scene.Clean();
+		Clean();
 	}
 }

@@ -102,6 +102,14 @@ namespace UnityEngine
 			(target as GameObject ?? ((Component)target).gameObject).keep = true;
 		}
 
+		/// <summary>The first component of that type on an active object of the scene.</summary>
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in Loop.objects)
+				if (go.activeInHierarchy && go.GetComponent(type) != null) return go.GetComponent(type);
+			return null;
+		}
+
 		internal virtual void DestroyNow() { destroyed = true; }
 	}
 
