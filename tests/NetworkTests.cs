@@ -54,10 +54,12 @@ public class NetworkTests
 		return m;
 	}
 
-	// Loads the networked race as the server (player 0, three connections) or as a client (player 1).
-	static LevelManagerMulti Load(bool server)
+	// Loads the networked race at the chosen level as the server (player 0, three connections) or as
+	// a client (player 1).
+	static LevelManagerMulti Load(bool server, int level = 1)
 	{
 		Scene.Begin();
+		OptionControlMenu.multiplayerLevelNum = level;
 		GameplayScene.nextPiece = 2;
 		if (server) Network.InitializeServer(3, 25000, false); else Network.Connect("localhost", 25000);
 		Loop.Register("GameplayLevelMulti", () => Multi());
@@ -94,8 +96,7 @@ public class NetworkTests
 	public void ServerRunsTheRaceNamesTheWinnerAndOffersTheNextLevel()
 	{
 		ScalingDemo.levelsCompleted = 4;
-		OptionControlMenu.multiplayerLevelNum = 2;
-		LevelManagerMulti m = Load(true);
+		LevelManagerMulti m = Load(true, 2);
 		Assert.Equal(0, Time.timeScale);
 		Transform track = GameObject.FindGameObjectWithTag("Track").transform;
 		Assert.Equal("Track2(Clone)", track.name);
