@@ -85,7 +85,8 @@ public class NetworkTests
 	}
 
 	// LevelManagerMulti.Update reads playerT every frame, and it is unset until SetupLevel finds the
-	// own bike: those frames throw in Update, as in Unity. Exactly those errors are allowed.
+	// own bike: those frames throw in Update, as in Unity. The NullReferenceExceptions of Update are
+	// allowed (matched by method, not by line); any other error fails the test.
 	static void Clean()
 	{
 		Loop.Errors.RemoveAll(e => e is System.NullReferenceException && e.TargetSite == typeof(LevelManagerMulti).GetMethod("Update"));
