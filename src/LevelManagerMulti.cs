@@ -93,8 +93,8 @@ public class LevelManagerMulti : MonoBehaviour {
 	public virtual void Start()
 	{
 		Time.timeScale = 0;
-		// One slot per player number: the server (0) and each connection it allows.
-		playerTs = new Transform[Network.maxConnections + 1];
+		// One slot per player number: the server (0) and each connection the host allows.
+		playerTs = new Transform[(FindObjectOfType(typeof(SpawnPlayers)) as SpawnPlayers).connections + 1];
 		doServerRestart = false;
 		restartLevel = false;
 		raceStarted = 0;
@@ -341,7 +341,7 @@ public class LevelManagerMulti : MonoBehaviour {
 					raceStarted = 0;
 					SpawnPlayers.endLevel = true;
 					networkView.RPC("SetEndLevel",RPCMode.OthersBuffered,0);
-					networkView.RPC("SetStopTime",RPCMode.OthersBuffered,0);
+					networkView.RPC("SetStopTime",RPCMode.OthersBuffered);
 					
 					stopTime=(float)Network.time;
 					doServerRestart = true;
@@ -494,7 +494,7 @@ public class LevelManagerMulti : MonoBehaviour {
 			ColorTrack();
 			
 			Network.Instantiate(connectedObject,transform.localPosition,transform.rotation,0);
-			networkView.RPC("GetTrackNum",RPCMode.Others,number);
+			networkView.RPC("GetTrackNum",RPCMode.OthersBuffered,number);
 		}
 	}
 	

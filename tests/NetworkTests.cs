@@ -54,17 +54,19 @@ public class NetworkTests
 		return m;
 	}
 
-	// Loads the networked race at the chosen level as the server (player 0, three connections) or as
-	// a client (player 1).
-	static LevelManagerMulti Load(bool server, int level = 1)
+	// Loads the networked race unconnected at the chosen level, where only "Host" and "Join" show, and
+	// clicks one: the server (player 0, three connections) or a client (player 1).
+	static LevelManagerMulti Load(string button, int level = 1)
 	{
 		Scene.Begin();
 		OptionControlMenu.multiplayerLevelNum = level;
 		GameplayScene.nextPiece = 2;
-		if (server) Network.InitializeServer(3, 25000, false); else Network.Connect("localhost", 25000);
 		Loop.Register("GameplayLevelMulti", () => Multi());
 		Loop.Load("GameplayLevelMulti");
 		Loop.Step(0.02f);
+		Assert.Equal(new[] { "Host", "Join" }, Scene.Texts());
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Track"));
+		Assert.True(Loop.Click(button));
 		return current;
 	}
 
@@ -97,14 +99,14 @@ public class NetworkTests
 	public void ServerRunsTheRaceNamesTheWinnerAndOffersTheNextLevel()
 	{
 		ScalingDemo.levelsCompleted = 4;
-		LevelManagerMulti m = Load(true, 2);
+		LevelManagerMulti m = Load("Host", 2);
 		Assert.Equal(0, Time.timeScale);
 		Transform track = GameObject.FindGameObjectWithTag("Track").transform;
 		Assert.Equal("Track2(Clone)", track.name);
 		Assert.Same(m.startMat, track.FindChild("GridPiece3").GetChild(3).GetChild(2).renderer.material);
 		Assert.Same(m.trackMaterials[0], track.FindChild("GridPiece4").GetChild(3).GetChild(3).renderer.material);
 		Assert.Single(GameObject.FindGameObjectsWithTag("NetPlayer"));
-		Assert.Equal(1, Sent("GetTrackNum"));
+		Assert.Contains(Network.Buffered, c => c.name == "GetTrackNum"); // for clients joining later
 
 		Loop.Step(0.02f);
 		Assert.True(Loop.Click("Start Race"));
@@ -127,7 +129,7 @@ public class NetworkTests
 		Assert.True(Loop.Click("Level 1"));
 		Loop.Step(0.02f);
 		Assert.True(SpawnPlayers.endLevel && SpawnPlayers.reinitLevel);
-		Assert.Equal(1, Sent("SetStopTime"));
+		Assert.Empty(Network.Sent.Find(c => c.name == "SetStopTime").args); // SetStopTime() takes none
 		Assert.Empty(Network.Buffered); // removed before the reload
 		Assert.NotSame(m, current);
 		Loop.Step(0.02f); // the next round is spawned
@@ -141,7 +143,7 @@ public class NetworkTests
 	[Fact]
 	public void FastestTotalWinsAndTheLevelChoiceComesFifteenSecondsLater()
 	{
-		LevelManagerMulti m = Load(true);
+		LevelManagerMulti m = Load("Host");
 		Loop.Step(0.02f);
 		Loop.Click("Start Race");
 		// Finishes reported by the clients, delivered by the host; a tie keeps the first.
@@ -160,7 +162,8 @@ public class NetworkTests
 	[Fact]
 	public void RestartOnTheServerEndsTheRoundAndLateJoinersAreDropped()
 	{
-		LevelManagerMulti m = Load(true);
+		LevelManagerMulti m = Load("Host");
+		Loop.Step(0.02f);
 		Loop.Click("Start Race");
 		m.OnPlayerConnected(new NetworkPlayer(1));
 		Assert.Empty(Network.Closed);
@@ -179,7 +182,10 @@ public class NetworkTests
 	[Fact]
 	public void ClientSendsItsFinishToTheServerAndShowsTheTitle()
 	{
-		LevelManagerMulti m = Load(false);
+		LevelManagerMulti m = Load("Join");
+		Loop.Step(0.02f);
+		Assert.True(Network.isClient);
+		Assert.Empty(Scene.Texts());
 		// The server's track and RPCs, delivered by the host: sent half a second ago.
 		Object.Instantiate(spawn.levelTracks[1]);
 		m.GetTrackNum(1);
@@ -222,7 +228,7 @@ public class NetworkTests
 	[Fact]
 	public void NetworkPlayerShowsItsOwnBikeAndOthersTheirMarker()
 	{
-		LevelManagerMulti m = Load(true);
+		LevelManagerMulti m = Load("Host");
 		GameObject prefab = spawn.connectedGameObject;
 		MenuBackground.newBikeMat = 1; // before the spawned player starts
 		SetupNetworkPlayer own = GameObject.FindGameObjectWithTag("NetPlayer").GetComponent<SetupNetworkPlayer>();

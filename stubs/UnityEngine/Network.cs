@@ -78,7 +78,6 @@ namespace UnityEngine
 	{
 		public static bool isServer, isClient;
 		public static NetworkPlayer player;
-		public static int maxConnections;
 		/// <summary>Every RPC sent from this peer, in order.</summary>
 		public static readonly List<RPCCall> Sent = new List<RPCCall>();
 		/// <summary>The buffered RPCs a peer joining now would get.</summary>
@@ -93,7 +92,6 @@ namespace UnityEngine
 		{
 			isServer = true;
 			isClient = false;
-			maxConnections = connections;
 			player = new NetworkPlayer(0);
 			return NetworkConnectionError.NoError;
 		}
@@ -141,7 +139,6 @@ namespace UnityEngine
 		{
 			isServer = isClient = false;
 			player = new NetworkPlayer(0);
-			maxConnections = 0;
 			Sent.Clear();
 			Buffered.Clear();
 			Closed.Clear();
