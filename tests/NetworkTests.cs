@@ -129,6 +129,7 @@ public class NetworkTests
 		Assert.True(Loop.Click("Level 1"));
 		Loop.Step(0.02f);
 		Assert.True(SpawnPlayers.endLevel && SpawnPlayers.reinitLevel);
+		Assert.Equal(1, Sent("SetStopTime"));
 		Assert.Empty(Network.Sent.Find(c => c.name == "SetStopTime").args); // SetStopTime() takes none
 		Assert.Empty(Network.Buffered); // removed before the reload
 		Assert.NotSame(m, current);
