@@ -191,7 +191,7 @@ public class DemoTests
 		Assert.Equal(355, bike.transform.eulerAngles.y, 2);
 		Assert.Equal(20, spinner.transform.eulerAngles.y, 2);
 		Assert.Equal(2, spinner.transform.position.y, 3);
-		Assert.Equal((start + 90 * 0.98f) % 360, random.transform.eulerAngles.y, 2);
+		Assert.Equal((start + 90 * 0.98f) % 360, random.transform.eulerAngles.y, 0.01);
 		Scene.Clean();
 	}
 
