@@ -523,14 +523,14 @@ public class LevelManager : MonoBehaviour {
 				// timeScale has to be restored before leaving or resuming, because it stays at 0
 				// across scene loads.
 				Time.timeScale = 1;
-				// Audio is resumed only when music is enabled. Main Menu unpauses audio
-				// regardless, so the menu scene never starts with the listener paused.
-				if (OptionMenu.musicOn == 1 && AudioListener.pause == true) AudioListener.pause = false; // resume game
+				// Audio paused with the game is resumed whether music is on or off, as Restart and
+				// Main Menu do, so sound effects are heard again.
+				if (AudioListener.pause == true) AudioListener.pause = false; // resume game
 			}
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f , Screen.height/4f*2 + Screen.height/24, Screen.height/2.4f , Screen.height/12), "Restart")) {
 				gamePaused = 0;
 				Time.timeScale = 1;
-				if (OptionMenu.musicOn == 1 && AudioListener.pause == true) AudioListener.pause = false;
+				if (AudioListener.pause == true) AudioListener.pause = false;
 				Application.LoadLevel(Application.loadedLevel); // restart game
 			}
 			if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f , Screen.height/4.4f*3 + Screen.height/24, Screen.height/2.4f , Screen.height/12), "Main Menu")) {

@@ -360,8 +360,9 @@ public class LevelManagerMulti : MonoBehaviour {
 	{
 		stopTime = 0;
 		messageTextObj.guiText.color = Color.green;
-		// Blocks until the locally owned NetPlayer exists. Its first child is the bike transform.
-		while (!(bool)playerT) {
+		// Looks once for the locally owned NetPlayer (its first child is the bike transform): an RPC
+		// runs on the main thread, so waiting here would freeze the game. Without it no race starts.
+		if (!(bool)playerT) {
 			Int32 index = 0;
 			GameObject[] netPlayers = GameObject.FindGameObjectsWithTag("NetPlayer");
 			for (Int32 count = netPlayers.Length; index<count; index++) {
@@ -369,6 +370,7 @@ public class LevelManagerMulti : MonoBehaviour {
 				if (netPlayer.networkView.isMine) playerT = netPlayer.transform.GetChild(0).transform;
 			}
 		}
+		if (!(bool)playerT) return;
 		
 		joystickBgd.guiTexture.color = bikeMaterials[bikeMaterial].color;
 		joystickMtl.guiTexture.color = bikeMaterials[bikeMaterial].color;

@@ -83,7 +83,8 @@ public class MakeTrack : MonoBehaviour
 		}
 		
 		
-		// Before any C or S press activePiece is null, so arrow and rotate keys would throw here.
+		// Before any C or S press there is no active piece, so arrow and rotate keys do nothing.
+		if (activePiece != null) {
 		if (Input.GetKeyUp(KeyCode.UpArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
 			float tmpeightZ;
@@ -156,6 +157,7 @@ public class MakeTrack : MonoBehaviour
 		if (Input.GetKeyUp(KeyCode.Z))
 		{
 			activePiece.transform.Rotate(90, 0, 0);
+		}
 		}
 		
 		// GetKey repeats every frame the key is held, so this moves 0.5 units per frame, not per

@@ -138,8 +138,8 @@ public class MenuBackground : MonoBehaviour
 						CameraFilterPack_Edge_Edge_filter.ChangeBlueAmplifier = 2;
 				break;
 		}
-		// Assumes the track has two children besides the GridPiece pieces; the target time allows
-		// 2.5 seconds per piece, e.g. 20 pieces give 50.
+		// The track holds its GridPiece pieces and StartPoint, as LevelManager reads it: maxPiece is
+		// the last piece's index, and the target time allows 2.5 seconds per step, e.g. 21 pieces give 50.
 		maxPiece = currentTrack.transform.childCount - 2;
 		targetTime = (maxPiece * 2.5f);
 		// Assigned after the black tint, so the tint applied to the previous trackMat, not this

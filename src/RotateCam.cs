@@ -21,10 +21,10 @@ public class RotateCam : MonoBehaviour {
 		tmpVecY.z = tmpVector;
 		tmpVecNorm.eulerAngles = tmpVecY;
 		Camera.main.transform.rotation = tmpVecNorm;
-		// loopCount only decreases, so this reset never fires and the count grows more negative.
-		if (loopCount > 3590)
+		// One full turn (-360 degrees) brings the count back to 0, the same angle.
+		if (loopCount <= -3600)
 		{
-			loopCount = 1;
+			loopCount = 0;
 		}
 	}
 }

@@ -24,10 +24,10 @@ public class Rotatebike : MonoBehaviour {
 		tmpVecY.y = tmpVector;
 		tmpVecNorm.eulerAngles = tmpVecY;
 		transform.rotation = tmpVecNorm;
-		// Never true while loopCount only decreases.
-		if (loopCount > 3590)
+		// One full turn (-360 degrees) brings the count back to 0, the same angle.
+		if (loopCount <= -3600)
 		{
-			loopCount = 1;
+			loopCount = 0;
 		}
 	}
 }

@@ -72,8 +72,8 @@ public class SetupNetworkPlayer : MonoBehaviour
 	void Update ()
 	
 	{
-		// Sends once, after LevelManagerMulti gives a player number above zero.
-		if (!playerNbrSent && LevelManagerMulti.myPlayerNum > 0)
+		// The owner's copy sends once, after LevelManagerMulti gives a player number above zero.
+		if (!playerNbrSent && networkView.isMine && LevelManagerMulti.myPlayerNum > 0)
 		{
 			
 			myPlayerNbr = LevelManagerMulti.myPlayerNum;

@@ -187,6 +187,9 @@ public class NetworkTests
 		Loop.Step(0.02f);
 		Assert.True(Network.isClient);
 		Assert.Empty(Scene.Texts());
+		// SetupLevel before the own player exists returns at once (no freeze) and starts no race.
+		Assert.True(System.Threading.Tasks.Task.Run(() => m.SetupLevel(4, new NetworkMessageInfo())).Wait(5000));
+		Assert.Equal(0, m.raceStarted);
 		// The server's track and RPCs, delivered by the host: sent half a second ago.
 		Object.Instantiate(spawn.levelTracks[1]);
 		m.GetTrackNum(1);
@@ -255,7 +258,7 @@ public class NetworkTests
 
 		LevelManagerMulti.myPlayerNum = 2;
 		Loop.Run(0.04f, 0.02f);
-		Assert.Equal(2, Sent("SetServerPlayerTPlyrNbr")); // once by each copy
+		Assert.Equal(1, Sent("SetServerPlayerTPlyrNbr")); // once, by the own copy alone
 		other.SetServerPlayerTPlyrNbr(3);
 		other.SetServerPlayerTPlyrNbr(9); // past the players: dropped
 		Assert.Same(other.transform, LevelManagerMulti.playerTs[3]);
