@@ -70,7 +70,7 @@ public class LevelManagerMulti : MonoBehaviour {
 	Int32 myLevelPrefix;
 	public static Int32 playerCount;
 	public bool restartLevel;
-	GameObject levelTrizacks;
+	GameObject levelTrack;
 	bool justFinished;
 	bool doServerRestart;
 	bool tmpEndsWith;
@@ -483,19 +483,16 @@ public class LevelManagerMulti : MonoBehaviour {
 		if (Network.isServer) {
 			Int32 number = OptionControlMenu.multiplayerLevelNum-1;
 			if (number<0) number=0;
-			GameObject connectedObject = null;
-			GameObject gameObject = null;
-			Transform transform = null;
-			connectedObject = ((GameObject.FindGameObjectWithTag("BTMenu").transform.GetComponent(typeof(SpawnPlayers))) as SpawnPlayers).connectedGameObject;
-			levelTrizacks = ((GameObject.FindGameObjectWithTag("BTMenu").transform.GetComponent(typeof(SpawnPlayers))) as SpawnPlayers).levelTracks[number];
-			transform = ((GameObject.FindGameObjectWithTag("BTMenu").transform.GetComponent(typeof(SpawnPlayers))) as SpawnPlayers).startSpots[number];
+			SpawnPlayers spawnPlayers = GameObject.FindGameObjectWithTag("BTMenu").GetComponent(typeof(SpawnPlayers)) as SpawnPlayers;
+			levelTrack = spawnPlayers.levelTracks[number];
+			Transform startSpot = spawnPlayers.startSpots[number];
 			// The track and the player are network-instantiated so every peer gets a copy. The
 			// index is the selected level number minus 1, not below 0.
-			Network.Instantiate(levelTrizacks,Vector3.zero,Quaternion.identity,0);
+			Network.Instantiate(levelTrack,Vector3.zero,Quaternion.identity,0);
 			
 			ColorTrack();
 			
-			Network.Instantiate(connectedObject,transform.localPosition,transform.rotation,0);
+			Network.Instantiate(spawnPlayers.connectedGameObject,startSpot.localPosition,startSpot.rotation,0);
 			networkView.RPC("GetTrackNum",RPCMode.OthersBuffered,number);
 		}
 	}
@@ -506,9 +503,9 @@ public class LevelManagerMulti : MonoBehaviour {
 		// The server has spawned level number's track: a client spawns its own player at that
 		// level's start spot, as StartNewGame does for the server.
 		if (Network.isClient) {
-			SpawnPlayers spawnPlayers = (GameObject.FindGameObjectWithTag("BTMenu").transform.GetComponent(typeof(SpawnPlayers))) as SpawnPlayers;
-			Transform transform = spawnPlayers.startSpots[number];
-			Network.Instantiate(spawnPlayers.connectedGameObject,transform.localPosition,transform.rotation,0);
+			SpawnPlayers spawnPlayers = GameObject.FindGameObjectWithTag("BTMenu").GetComponent(typeof(SpawnPlayers)) as SpawnPlayers;
+			Transform startSpot = spawnPlayers.startSpots[number];
+			Network.Instantiate(spawnPlayers.connectedGameObject,startSpot.localPosition,startSpot.rotation,0);
 		}
 	}
 	
