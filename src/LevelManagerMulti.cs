@@ -112,8 +112,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		bikeColored = false;
 		// Resets every bike material to alpha 0.4. Materials are shared assets, so the alpha left
 		// over from the last round would otherwise carry on.
-		foreach ( var tmpMat in bikeMaterials ) {
-			Material mat = tmpMat as Material;
+		foreach (Material mat in bikeMaterials) {
 			Color matColor = mat.color;
 			matColor.a = 0.4f;
 			mat.color = matColor;
@@ -148,7 +147,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		
 		// Bike glow follows speed: alpha = 0.05 + speed * 0.012, capped at 0.4. For example, a
 		// speed of 10 gives 0.17, and any speed above about 29.2 gives the cap.
-		if (!((0.05+playerT.rigidbody.velocity.magnitude*0.012)>0.4)) {
+		if (0.05+playerT.rigidbody.velocity.magnitude*0.012 <= 0.4) {
 			Color tmpColor = bikeMaterials[bikeMaterial].color;
 			tmpColor.a = (0.05f+playerT.rigidbody.velocity.magnitude*0.012f);
 			bikeMaterials[bikeMaterial].color = tmpColor;
@@ -164,7 +163,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		
 		// Only the server reloads the scene. It waits until stopTime has passed and sets
 		// reinitLevel so the reload starts a new round instead of a cold start.
-		if (doServerRestart && !(Network.time <= stopTime) && Network.isServer) {
+		if (doServerRestart && Network.time > stopTime && Network.isServer) {
 			doServerRestart = false;
 			stopTime = (float)Network.time;
 			SpawnPlayers.reinitLevel = true;
@@ -182,7 +181,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		
 		// When the countdown expires, the server goes back to level selection (raceStarted 1). A
 		// client drops its player and reloads the scene behind the title backdrop.
-		if (!(Network.time <= stopTime) && lastPlyrDone) {
+		if (Network.time > stopTime && lastPlyrDone) {
 			justFinished = false;
 			if (Network.isServer)
 				raceStarted = 1;
@@ -242,7 +241,7 @@ public class LevelManagerMulti : MonoBehaviour {
 							
 							//* check best lap time
 							totalTime+=lapTime;
-							if (!(bestLap<=lapTime)) bestLap = lapTime;
+							if (lapTime<bestLap) bestLap = lapTime;
 							
 							justFinished = true;
 							if (Network.isServer) {
@@ -267,7 +266,7 @@ public class LevelManagerMulti : MonoBehaviour {
 						
 						//* check best lap time
 						if (bestLap==0) bestLap = lapTime;
-						else if (!(bestLap<=lapTime)) bestLap = lapTime;
+						else if (lapTime<bestLap) bestLap = lapTime;
 						
 						timeTextObj.guiText.text = " Lap Time: "+Mathf.Round(lapTime)+"s";
 					} else if (currentPiece==4 && currentLap==maxLaps-1) { //* final straight lap 2
@@ -302,7 +301,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		
 		// With playerCnt reset to 0 each frame, the first PlayerFinished received by the server is
 		// enough. winnerPicked keeps the winner from being picked twice.
-		if (raceStarted==2 && playersDone>playerCnt && Network.isServer && !winnerPicked && playersDone>playerCnt) {
+		if (raceStarted==2 && playersDone>playerCnt && Network.isServer && !winnerPicked) {
 			raceStarted = 3;
 			winnerPicked = true;
 		}
@@ -351,7 +350,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		
 		//* show title
 		if (Network.isClient)
-			if ((!(Network.time <= stopTime-0.5f) && lastPlyrDone) || showBackdrop)
+			if ((Network.time > stopTime-0.5f && lastPlyrDone) || showBackdrop)
 				GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),titleTex);
 		
 	}
@@ -362,15 +361,12 @@ public class LevelManagerMulti : MonoBehaviour {
 		messageTextObj.guiText.color = Color.green;
 		// Looks once for the locally owned NetPlayer (its first child is the bike transform): an RPC
 		// runs on the main thread, so waiting here would freeze the game. Without it no race starts.
-		if (!(bool)playerT) {
-			Int32 index = 0;
-			GameObject[] netPlayers = GameObject.FindGameObjectsWithTag("NetPlayer");
-			for (Int32 count = netPlayers.Length; index<count; index++) {
-				GameObject netPlayer = netPlayers[index];
-				if (netPlayer.networkView.isMine) playerT = netPlayer.transform.GetChild(0).transform;
+		if (!playerT) {
+			foreach (GameObject netPlayer in GameObject.FindGameObjectsWithTag("NetPlayer")) {
+				if (netPlayer.networkView.isMine) playerT = netPlayer.transform.GetChild(0);
 			}
 		}
-		if (!(bool)playerT) return;
+		if (!playerT) return;
 		
 		joystickBgd.guiTexture.color = bikeMaterials[bikeMaterial].color;
 		joystickMtl.guiTexture.color = bikeMaterials[bikeMaterial].color;
@@ -380,7 +376,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		currentTrack = GameObject.FindGameObjectWithTag("Track");
 		// The track children are the GridPiece objects plus 3 more. maxPiece is the index of the
 		// last piece that still has a following piece to check.
-		maxPiece = (Int32)(currentTrack.transform.childCount-3);
+		maxPiece = currentTrack.transform.childCount-3;
 		targetTime = maxPiece*2.5f;
 		// Marker positions are filled for childCount - 1 pieces. cubePos1 and cubePos2 must be at
 		// least that long.
@@ -396,7 +392,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		raceStarted=2;
 		timeTextObj.guiText.text = "Player "+(myPlayerNum+1);
 		if (OptionMenu.musicOn==1) {
-			Camera.main.audio.clip = (Resources.Load("GameSoundtrack"+tmpSongNumber)) as AudioClip;
+			Camera.main.audio.clip = Resources.Load("GameSoundtrack"+tmpSongNumber) as AudioClip;
 			Camera.main.audio.mute = false;
 			// Starts the music 3 seconds after the server sent the RPC. The delay is shortened by
 			// network latency so peers start the music together.
@@ -424,10 +420,10 @@ public class LevelManagerMulti : MonoBehaviour {
 	}
 	
 	[RPC]
-	public virtual void GetPlayerNbrFromServer(NetworkPlayer tmpNetViewID)
+	public virtual void GetPlayerNbrFromServer(NetworkPlayer player)
 	{
 		if (Network.isServer)
-			networkView.RPC("SetClientPlayerNumber",tmpNetViewID,++playerCnt);
+			networkView.RPC("SetClientPlayerNumber",player,++playerCnt);
 	}
 	
 	
@@ -444,7 +440,7 @@ public class LevelManagerMulti : MonoBehaviour {
 		playersDone++;
 		// A strictly lower total replaces the best one, so on a tie the first to report keeps the
 		// win. bestTotalTime starts at 10000 as a sentinel.
-		if (!(tmpTotalTime>=bestTotalTime)) {
+		if (tmpTotalTime<bestTotalTime) {
 			bestTotalTime = tmpTotalTime;
 			theWinner = tmpPlayerNum;
 		} 
@@ -517,17 +513,17 @@ public class LevelManagerMulti : MonoBehaviour {
 	
 	public virtual void ColorTrack()
 	    {
-	        GameObject tmpTrackT = GameObject.FindGameObjectWithTag("Track");
+	        GameObject track = GameObject.FindGameObjectWithTag("Track");
 	        trackMat = trackMaterials[MenuBackground.newTrackMat];
 	        // Only GridPiece3 (i == 2) gets the start material. All other pieces get the track
 	        // material chosen in the menu.
-	        for (Int32 i = 0; i<tmpTrackT.transform.childCount-1;i++) {
+	        for (Int32 i = 0; i<track.transform.childCount-1;i++) {
 	            if (i==2) {
-	                tmpTrackT.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = startMat;
-	                tmpTrackT.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = startMat;
-	            } else if (i>2 || i<2) {
-	                tmpTrackT.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = trackMat;
-	                tmpTrackT.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = trackMat;
+	                track.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = startMat;
+	                track.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = startMat;
+	            } else {
+	                track.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = trackMat;
+	                track.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = trackMat;
 	            }
 	        }
 	        showBackdrop = false;
@@ -539,9 +535,9 @@ public class LevelManagerMulti : MonoBehaviour {
 		if (Network.isClient)
 			Network.RemoveRPCs(Network.player);
 		if (Network.isServer) {
-			Network.Destroy(currentTrack.gameObject);
+			Network.Destroy(currentTrack);
 			Network.RemoveRPCs(Network.player);
-			Network.Destroy(playerT.transform.gameObject);
+			Network.Destroy(playerT.gameObject);
 		}
 		
 	}
