@@ -71,7 +71,7 @@ public class LevelManager : MonoBehaviour {
 	
 	public static int boosts; // boosts pickedup
 	
-	private float textAlphaTmp = 1.0f;
+	private float textAlpha = 1.0f;
 	
 	void Start () {
 	
@@ -92,16 +92,16 @@ public class LevelManager : MonoBehaviour {
 		trackMat = trackMaterials[MenuBackground.newTrackMat];
 			
 			// load bike material for all parts of the player's bike including wheels, body and stripes
-		foreach(Renderer allChildren in playerT.GetComponentsInChildren(typeof(Renderer),false))
+		foreach(Renderer bikeRenderer in playerT.GetComponentsInChildren(typeof(Renderer),false))
 		{
-        	allChildren.material = bikeMaterials[bikeMaterial];
+        	bikeRenderer.material = bikeMaterials[bikeMaterial];
 		}
 			
 			// sountrack randomization and play
 		if (OptionMenu.musicOn == 1){
 		// The clip is loaded by name from Resources as "GameSoundtrack" followed by a number, so
 		// the clips must keep that naming.
-		Camera.main.audio.clip = Resources.Load("GameSoundtrack"+ Mathf.RoundToInt(Random.RandomRange(1,11))) as AudioClip; // play one of ten different soundtracks
+		Camera.main.audio.clip = Resources.Load("GameSoundtrack"+ Random.RandomRange(1,11)) as AudioClip; // play one of ten different soundtracks
 		Camera.main.audio.mute = false;
 		Camera.main.audio.Play();
 		}	else Camera.main.audio.mute = true;
@@ -120,7 +120,7 @@ public class LevelManager : MonoBehaviour {
 		
 		
  			// random speed color shift on loading screen
-		RGorB = Mathf.RoundToInt(Random.RandomRange(0,2));
+		RGorB = Random.RandomRange(0,2);
 		
 		  switch (RGorB) {
 			  case 4: 
@@ -167,13 +167,13 @@ public class LevelManager : MonoBehaviour {
 
 		lapLevel = currentLevel;				
 		// The record is stored per track under "BestLap" plus the level number. 1000 stands for
-		// "no record yet", and line 304 relies on that value.
+		// "no record yet", and the record check when the clock starts relies on that value.
 		recordLap  = PlayerPrefs.GetFloat("BestLap" + lapLevel, 1000); // default record lap is 1000
 		
 			// message text color green
 		messageTextObj.guiText.color = Color.green;
 		Color messageColor = messageTextObj.guiText.color;
-		messageColor.a = textAlphaTmp;
+		messageColor.a = textAlpha;
 		messageTextObj.guiText.color = messageColor; // reset transparency
 		messageTextObj.guiText.text = "Track " + currentLevel;			
 		
@@ -191,7 +191,7 @@ public class LevelManager : MonoBehaviour {
 		passedCube2 = false; // reset cube 2 pass
 		cubes = 0; // reset amount of cubes
 		// levelTracks is indexed from currentLevel-1, so currentLevel must be between 1 and
-		// levelTracks.Length when a track is built here. Line 161 swaps a 0 for testCurrentLevel
+		// levelTracks.Length when a track is built here. A 0 was swapped for testCurrentLevel above
 		// so the scene can run without a level chosen from the menu.
 		currentTrack = (GameObject)Instantiate(levelTracks[currentLevel-1],new Vector3(0,0,0),Quaternion.identity);
 		startPoint = currentTrack.transform.FindChild("StartPoint");
@@ -205,13 +205,12 @@ public class LevelManager : MonoBehaviour {
 		
 				// update target time depending on track length
 		targetTime = Mathf.RoundToInt(maxPiece*2.5f);
-		targetTime = Mathf.RoundToInt(targetTime);
 				
 			
 		
 		timeTextObj.guiText.color = Color.red;
 		Color timeColor = timeTextObj.guiText.color;
-		timeColor.a = textAlphaTmp;
+		timeColor.a = textAlpha;
 		timeTextObj.guiText.color = timeColor; // reset transparency
 		timeTextObj.guiText.text = "Target Time: "+ targetTime + "s"; // display target time on level start screen
 		
@@ -227,7 +226,7 @@ public class LevelManager : MonoBehaviour {
 				currentTrack.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = startMat;
 		 		currentTrack.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = startMat;
 			}
-			else if (i < 2 || i > 2) {// load tracks materials for other pieces
+			else {// load tracks materials for other pieces
 				currentTrack.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(2).renderer.material = trackMat;
 		 		currentTrack.transform.FindChild("GridPiece"+(i+1)).GetChild(3).GetChild(3).renderer.material = trackMat;
 			}
@@ -331,7 +330,7 @@ public class LevelManager : MonoBehaviour {
 						if (recordLap < 1000) {// check if a record lap had been done previously on this track
 							messageTextObj.guiText.color = Color.green;
 							Color recordColor = messageTextObj.guiText.color;
-							recordColor.a = textAlphaTmp;
+							recordColor.a = textAlpha;
 							messageTextObj.guiText.color = recordColor; // reset transparency
 							messageTextObj.guiText.text = "Record Lap: "+ Mathf.Round(recordLap) + "s"; // send lap record message
 						} 
@@ -341,7 +340,7 @@ public class LevelManager : MonoBehaviour {
 						
 					// bestLap only ever goes down here. The current lap replaces it only when
 					// strictly faster.
-					if (bestLap <=  lapTime ); else bestLap = lapTime; // check if current lap is better than the best lap on the track
+					if (lapTime < bestLap) bestLap = lapTime; // check if current lap is better than the best lap on the track
 					
 						// stopTime stays 0 until the finish. Setting it here makes the result,
 						// unlocking and saving below run only once, while later frames just wait
@@ -368,14 +367,14 @@ public class LevelManager : MonoBehaviour {
 								if (currentLevel == levelTracks.Length + 1) { // game completed
 									timeTextObj.guiText.color = Color.green;
 									Color doneColor = timeTextObj.guiText.color;
-									doneColor.a = textAlphaTmp;
+									doneColor.a = textAlpha;
 									timeTextObj.guiText.color = doneColor;
 									timeTextObj.guiText.text = "Well Done!";
 									
 								} else {
 									timeTextObj.guiText.color = Color.green;
 									Color clearedColor = timeTextObj.guiText.color;
-									clearedColor.a = textAlphaTmp;
+									clearedColor.a = textAlpha;
 									timeTextObj.guiText.color = clearedColor;
 									timeTextObj.guiText.text = "Track Cleared";
 									AdmobAd.Instance().LoadBannerAd(AdmobAd.BannerAdType.Banner, AdmobAd.AdLayout.BottomCenter, false); // load banner ad
@@ -389,14 +388,14 @@ public class LevelManager : MonoBehaviour {
 									newLapRecord = true;
 									messageTextObj.guiText.color = Color.green;
 									Color newRecordColor = messageTextObj.guiText.color;
-									newRecordColor.a = textAlphaTmp;
+									newRecordColor.a = textAlpha;
 									messageTextObj.guiText.color = newRecordColor;
 									messageTextObj.guiText.text = "New Best Lap: "+ Mathf.RoundToInt(bestLap) + "s";
 								}	
 							} else { // player is slower than target time
 								timeTextObj.guiText.color = Color.red;
 								Color failedColor = timeTextObj.guiText.color;
-								failedColor.a = textAlphaTmp;
+								failedColor.a = textAlpha;
 								timeTextObj.guiText.color = failedColor;
 								levelCleared = false;
 								timeTextObj.guiText.text = "Track Failed";
@@ -408,20 +407,20 @@ public class LevelManager : MonoBehaviour {
 						startTime = Time.time;
 						// On the first timed lap bestLap is still 0, so that lap becomes the best.
 						// After that, only a faster lap replaces it.
-						if (bestLap == 0 ) bestLap = lapTime; else if (bestLap <= lapTime); else bestLap = lapTime; // check if current lap is better than the best lap on the track
+						if (bestLap == 0 ) bestLap = lapTime; else if (lapTime < bestLap) bestLap = lapTime; // check if current lap is better than the best lap on the track
 						// The lap colour compares the unrounded lap time with the target, while
-						// line 373 shows the rounded value.
+						// the text below shows the rounded value.
 						if (lapTime <= targetTime) timeTextObj.guiText.color = Color.green; // change time color to red when player is slower than target time
 						else timeTextObj.guiText.color = Color.red;
 						Color lapColor = timeTextObj.guiText.color;
-						lapColor.a = textAlphaTmp;
+						lapColor.a = textAlpha;
 						timeTextObj.guiText.color = lapColor; // reset transparency
 						timeTextObj.guiText.text = " Lap Time: " + Mathf.Round(lapTime) + "s"; // display current lap
 						
 					} else if (currentPiece == 4 && currentLap == maxLaps -1) { // display message on final lap
 						timeTextObj.guiText.color = Color.green;
 						Color finalLapColor = timeTextObj.guiText.color;
-						finalLapColor.a = textAlphaTmp;
+						finalLapColor.a = textAlpha;
 						timeTextObj.guiText.color = finalLapColor;
 						timeTextObj.guiText.text = "Final Lap";
 					} else if (currentPiece == 3 && currentLap == 0) {
@@ -457,7 +456,7 @@ public class LevelManager : MonoBehaviour {
 			if (stopTime != 0 && Time.time > stopTime) { // end game timer is finished count
 				timeTextObj.guiText.color = Color.green;
 				Color bestLapColor = timeTextObj.guiText.color;
-				bestLapColor.a = textAlphaTmp;
+				bestLapColor.a = textAlpha;
 				timeTextObj.guiText.color = bestLapColor;
 				timeTextObj.guiText.text = "Best Lap: "+ Mathf.RoundToInt(bestLap) + "s";
 				gameOverMenu = true;
