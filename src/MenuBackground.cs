@@ -65,15 +65,12 @@ public class MenuBackground : MonoBehaviour
 		bikeMaterial = PlayerPrefs.GetInt("BikeColor", 0);
 		newBikeMat = bikeMaterial;
 		newTrackMat = trackMaterial;
-		Renderer curBikeMat = null;
 		// Sets alpha 0.4 on the shared material assets themselves, so every object using them is
 		// affected.
 		foreach (Material bikeMat in bikeMaterials)
 		{
-			float tmp_alpha;
-			tmp_alpha = 0.4f;
 			Color tmpAlphaColor = bikeMat.color;
-			tmpAlphaColor.a = tmp_alpha;
+			tmpAlphaColor.a = 0.4f;
 			bikeMat.color = tmpAlphaColor;
 			
 		}
@@ -81,32 +78,20 @@ public class MenuBackground : MonoBehaviour
 		{
 			foreach (Renderer comp in playerT.GetComponentsInChildren (typeof(Renderer),false))
 			{
-				curBikeMat = comp;
-				curBikeMat.material = bikeMaterials[bikeMaterial];
+				comp.material = bikeMaterials[bikeMaterial];
 			}
 		}
 		// The green write is overwritten below; the net effect is r, g and b all zero with alpha
 		// kept.
-		float tmpV;
-		tmpV = trackMatColorV;
-		Color tmpColor = trackMat.color;
-		tmpColor.g = tmpV;
-		trackMat.color = tmpColor;
-		int tmpR = 0;
-		Color tmp1Color = trackMat.color;
-		tmp1Color.r = tmpR;
-		trackMat.color = tmp1Color;
-		int tmpG = 0;
-		Color tmp2Color = trackMat.color;
-		tmp2Color.g = tmpG;
-		trackMat.color = tmp2Color;
-		int tmpB = 0;
-		Color tmp3Color = trackMat.color;
-		tmp3Color.b = tmpB;
-		trackMat.color = tmp3Color;
+		Color trackColor = trackMat.color;
+		trackColor.g = trackMatColorV;
+		trackColor.r = 0;
+		trackColor.g = 0;
+		trackColor.b = 0;
+		trackMat.color = trackColor;
 		// Int arguments give an int result in 0..1 (upper bound exclusive), so only cases 0 and 1
 		// run: blue or green edges.
-		RGorB = Mathf.RoundToInt(Random.RandomRange(0, 2));
+		RGorB = Random.RandomRange(0, 2);
 		switch (RGorB)
 		{
 			case 4: CameraFilterPack_Edge_Edge_filter.ChangeRedAmplifier = 2;
@@ -156,7 +141,7 @@ public class MenuBackground : MonoBehaviour
 				currentTrack.transform.FindChild("GridPiece" + (z+1)).GetChild(3).GetChild(2).renderer.material = startMat;
 				currentTrack.transform.FindChild("GridPiece" + (z+1)).GetChild(3).GetChild(3).renderer.material = startMat;
 			}
-			else if (z > 1 || z == 0)
+			else
 			{
 				currentTrack.transform.FindChild("GridPiece" + (z+1)).GetChild(3).GetChild(2).renderer.material = trackMat;
 				currentTrack.transform.FindChild("GridPiece" + (z+1)).GetChild(3).GetChild(3).renderer.material = trackMat;
@@ -175,8 +160,6 @@ public class MenuBackground : MonoBehaviour
 	void OnGUI()
 	{
 		GUI.skin = MenuGUISkin;
-		Renderer curBikeMat = null;
-		Renderer curTrackMat = null;
 		if (onMainMenu)
 		{
 			// Button positions scale with Screen.height so the layout keeps its proportions across
@@ -196,8 +179,7 @@ public class MenuBackground : MonoBehaviour
 				newBikeMat = bikeMaterial;
 				foreach (Renderer comp in playerT.GetComponentsInChildren (typeof(Renderer),false))
 				{
-					curBikeMat = comp;
-					curBikeMat.material = bikeMaterials[bikeMaterial];
+					comp.material = bikeMaterials[bikeMaterial];
 				}			}
 				if (GUI.Button(new Rect((Screen.width/2) + (Screen.height /4.8f * 3), ((Screen.height/4f) * 2) - (Screen.height/24), ((Screen.height / 7.2f)), ((int)Screen.height / 16)), "+"))
 				{
@@ -212,8 +194,7 @@ public class MenuBackground : MonoBehaviour
 					newBikeMat = bikeMaterial;
 					foreach (Renderer comp in playerT.GetComponentsInChildren (typeof(Renderer),false))
 					{
-						curBikeMat = comp;
-						curBikeMat.material = bikeMaterials[bikeMaterial];
+						comp.material = bikeMaterials[bikeMaterial];
 					}			}
 					if (GUI.Button(new Rect((Screen.width/2) - (Screen.height /2.53f * 2), ((Screen.height/4f) * 2) - (Screen.height/24), ((Screen.height / 7.2f)), ((int)Screen.height / 16)), "-"))
 					{
@@ -232,8 +213,7 @@ public class MenuBackground : MonoBehaviour
 						// included.
 						foreach (Renderer comp in currentTrack.GetComponentsInChildren (typeof(Renderer),false))
 						{
-							curTrackMat = comp;
-							curTrackMat.material = trackMaterials[trackMaterial];
+							comp.material = trackMaterials[trackMaterial];
 			
 			
 						}
@@ -253,8 +233,7 @@ public class MenuBackground : MonoBehaviour
 			
 						foreach (Renderer comp in currentTrack.GetComponentsInChildren (typeof(Renderer),false))
 						{
-							curTrackMat = comp;
-							curTrackMat.material = trackMaterials[trackMaterial];
+							comp.material = trackMaterials[trackMaterial];
 			
 			
 			
