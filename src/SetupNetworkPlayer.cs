@@ -104,7 +104,7 @@ public class SetupNetworkPlayer : MonoBehaviour
         {
                 // Drops out-of-range numbers sent by peers so the playerTs write stays inside the
                 // array.
-                if (tmpPlayerNbr < 0 || tmpPlayerNbr >= ((System.Collections.ICollection)LevelManagerMulti.playerTs).Count)
+                if (tmpPlayerNbr < 0 || tmpPlayerNbr >= LevelManagerMulti.playerTs.Length)
                 {
                         return;
                 }
@@ -119,25 +119,21 @@ public class SetupNetworkPlayer : MonoBehaviour
 		{
 			return;
 		}
-		Renderer curBikeMat1 = null;
-		
-		 foreach (Renderer comp in (gameObject.transform.GetChild(1).GetChild(0)).GetComponents(typeof(Renderer)))
+		 foreach (Renderer comp in gameObject.transform.GetChild(1).GetChild(0).GetComponents(typeof(Renderer)))
 		{
-			curBikeMat1 = comp;
-			curBikeMat1.material = bikeMats[tmpMatNbr];
+			comp.material = bikeMats[tmpMatNbr];
 		}
 		
-		foreach (Renderer comp in (gameObject.transform.GetChild(1).GetChild(0)).GetComponentsInChildren (typeof(Renderer),false))
+		foreach (Renderer comp in gameObject.transform.GetChild(1).GetChild(0).GetComponentsInChildren (typeof(Renderer),false))
 		{
-			curBikeMat1 = comp;
-			curBikeMat1.material = bikeMats[tmpMatNbr];
+			comp.material = bikeMats[tmpMatNbr];
 		}
 		// Particle colours are set after activation so the marker shows the owner's bike colour.
 		markerPtcl.active = true;
 		ptclColorSet = true;
 		markerPtcl.particleSystem.startColor = bikeMats[tmpMatNbr].color;
-		markerPtcl.transform.GetChild(0).particleSystem.startColor = bikeMats[tmpMatNbr].color;
-		markerPtcl.transform.GetChild(1).particleSystem.startColor = bikeMats[tmpMatNbr].color;
+		markerPtcl.GetChild(0).particleSystem.startColor = bikeMats[tmpMatNbr].color;
+		markerPtcl.GetChild(1).particleSystem.startColor = bikeMats[tmpMatNbr].color;
 
 	}
 	/// <summary>
@@ -147,11 +143,9 @@ public class SetupNetworkPlayer : MonoBehaviour
 	{
 
 		
-		Renderer curBikeMat1 = null;
 		foreach (Renderer comp in gameObject.transform.GetChild(0).GetComponentsInChildren (typeof(Renderer),false))
 		{
-			curBikeMat1 = comp;
-			curBikeMat1.material = bikeMats[MenuBackground.newBikeMat];
+			comp.material = bikeMats[MenuBackground.newBikeMat];
 			
 			
 		}
