@@ -39,9 +39,7 @@ public class MakeTrack : MonoBehaviour
 			gridPieceNum = gridPieceNum + 1;
 			if ( activePiece != null)
 			{
-				Vector3 activePos;
-				activePos = activePiece.transform.position;
-				activePiece = (GameObject)Instantiate(curvePiece, activePos, Quaternion.identity);
+				activePiece = (GameObject)Instantiate(curvePiece, activePiece.transform.position, Quaternion.identity);
 			}
 			else
 			{
@@ -58,9 +56,7 @@ public class MakeTrack : MonoBehaviour
 			gridPieceNum = gridPieceNum + 1;
 			if ( activePiece != null)
 			{
-				Vector3 activeStraightPos;
-				activeStraightPos = activePiece.transform.position;
-				activePiece = (GameObject)Instantiate(straightPiece, activeStraightPos, Quaternion.identity);
+				activePiece = (GameObject)Instantiate(straightPiece, activePiece.transform.position, Quaternion.identity);
 			}
 			else
 			{
@@ -87,61 +83,47 @@ public class MakeTrack : MonoBehaviour
 		if (activePiece != null) {
 		if (Input.GetKeyUp(KeyCode.UpArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
-			float tmpeightZ;
-			tmpeightZ = activePiece.transform.position.z + pieceLength;
-			Vector3 tmpPosVec = activePiece.transform.position;
-			tmpPosVec.z = tmpeightZ;
-			activePiece.transform.position = tmpPosVec;
+			Vector3 position = activePiece.transform.position;
+			position.z += pieceLength;
+			activePiece.transform.position = position;
 			
 		}
 		if (Input.GetKeyUp(KeyCode.DownArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
-			float tmpeightZ1;
-			tmpeightZ1 = activePiece.transform.position.z - pieceLength;
-			Vector3 tmpPosVec1 = activePiece.transform.position;
-			tmpPosVec1.z = tmpeightZ1;
-			activePiece.transform.position = tmpPosVec1;
+			Vector3 position = activePiece.transform.position;
+			position.z -= pieceLength;
+			activePiece.transform.position = position;
 			
 		}
 		
 		if (Input.GetKeyUp(KeyCode.RightArrow) && !Input.GetKey(KeyCode.LeftShift))
 		{
-			float tmpeightX1;
-			tmpeightX1 = activePiece.transform.position.x + pieceLength;
-			Vector3 tmpPosVec2 = activePiece.transform.position;
-			tmpPosVec2.x = tmpeightX1;
-			activePiece.transform.position = tmpPosVec2;
+			Vector3 position = activePiece.transform.position;
+			position.x += pieceLength;
+			activePiece.transform.position = position;
 		}
 		
 		if (Input.GetKeyUp(KeyCode.LeftArrow)&& !Input.GetKey(KeyCode.LeftShift))
 		{
-			float tmpeightX;
-			tmpeightX = activePiece.transform.position.x - pieceLength;
-			Vector3 tmpPosVec3 = activePiece.transform.position;
-			tmpPosVec3.x = tmpeightX;
-			activePiece.transform.position = tmpPosVec3;
+			Vector3 position = activePiece.transform.position;
+			position.x -= pieceLength;
+			activePiece.transform.position = position;
 		}
 		
 		// Shift turns Up/Down into vertical moves; without Shift they move along z.
 		if (Input.GetKeyUp(KeyCode.UpArrow) && Input.GetKey(KeyCode.LeftShift))
 		{
 			
-			float tmpeightY1;
-			tmpeightY1 = activePiece.transform.position.y + pieceLength;
-			Vector3 tmpPosVec4 = activePiece.transform.position;
-			
-			tmpPosVec4.y = tmpeightY1;
-			activePiece.transform.position = tmpPosVec4;
+			Vector3 position = activePiece.transform.position;
+			position.y += pieceLength;
+			activePiece.transform.position = position;
 		}
 		if (Input.GetKeyUp(KeyCode.DownArrow) && Input.GetKey(KeyCode.LeftShift))
 		{
 			
-			float tmpeightY2;
-			tmpeightY2 = activePiece.transform.position.y - pieceLength;
-			Vector3 tmpPosVec5 = activePiece.transform.position;
-			
-			tmpPosVec5.y = tmpeightY2;
-			activePiece.transform.position = tmpPosVec5;
+			Vector3 position = activePiece.transform.position;
+			position.y -= pieceLength;
+			activePiece.transform.position = position;
 			
 		}
 		if (Input.GetKeyUp(KeyCode.Q))
@@ -164,23 +146,17 @@ public class MakeTrack : MonoBehaviour
 		// press.
 		if (Input.GetKey(KeyCode.Comma))
 		{
-			float tmpeightY3;
-			tmpeightY3 = this.transform.position.y - 0.5f;
-			Vector3 tmpPosVec6 = this.transform.position;
-			
-			tmpPosVec6.y = tmpeightY3;
-			this.transform.position = tmpPosVec6;
+			Vector3 position = this.transform.position;
+			position.y -= 0.5f;
+			this.transform.position = position;
 			
 			
 		}
 		if (Input.GetKey(KeyCode.Period))
 		{
-			float tmpeightY4;
-			tmpeightY4 = this.transform.position.y + 0.5f;
-			Vector3 tmpPosVec7 = this.transform.position;
-			
-			tmpPosVec7.y = tmpeightY4;
-			this.transform.position = tmpPosVec7;
+			Vector3 position = this.transform.position;
+			position.y += 0.5f;
+			this.transform.position = position;
 		}
 	}
 }

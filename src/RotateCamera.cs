@@ -43,23 +43,17 @@ public class RotateCamera : MonoBehaviour {
 		if (Input.GetKey(KeyCode.Y))
 		{
 		
-			float tmpeightY;
-			tmpeightY = transform.position.y + 1;
-			Vector3 tmpPosVec = transform.position;
-		
-		tmpPosVec.y = tmpeightY;
-		transform.position = tmpPosVec;
+			Vector3 position = transform.position;
+			position.y += 1;
+			transform.position = position;
 		
 		}
 	if (Input.GetKey(KeyCode.H))
 	{
 		
-		float tmpeightY1;
-			tmpeightY1 = transform.position.y - 1;
-			Vector3 tmpPosVec1 = transform.position;
-		
-		tmpPosVec1.y = tmpeightY1;
-		transform.position = tmpPosVec1;
+		Vector3 position = transform.position;
+		position.y -= 1;
+		transform.position = position;
 		}
 	
 	
@@ -67,46 +61,34 @@ public class RotateCamera : MonoBehaviour {
 	if (Input.GetKey(KeyCode.G))
 	{
 		
-		float tmpeightX1;
-			tmpeightX1 = transform.position.x - 1;
-			Vector3 tmpPosVec3 = transform.position;
-		
-		tmpPosVec3.x = tmpeightX1;
-		transform.position = tmpPosVec3;
+		Vector3 position = transform.position;
+		position.x -= 1;
+		transform.position = position;
 		
 	}
 	if (Input.GetKey(KeyCode.J))
 	{
 		
-		float tmpeightX;
-			tmpeightX = transform.position.x + 1;
-			Vector3 tmpPosVec4 = transform.position;
-		
-		tmpPosVec4.x = tmpeightX;
-		transform.position = tmpPosVec4;
+		Vector3 position = transform.position;
+		position.x += 1;
+		transform.position = position;
 	}
 	
 	
 	if (Input.GetKey(KeyCode.T))
 	{
 		
-		float tmpeightZ1;
-			tmpeightZ1 = transform.position.z - 1;
-			Vector3 tmpPosVec5 = transform.position;
-		
-		tmpPosVec5.z = tmpeightZ1;
-		transform.position = tmpPosVec5;
+		Vector3 position = transform.position;
+		position.z -= 1;
+		transform.position = position;
 		
 	}
 	if (Input.GetKey(KeyCode.U))
 	{
 		
-		float tmpeightZ;
-			tmpeightZ = transform.position.z + 1;
-			Vector3 tmpPosVec6 = transform.position;
-		
-		tmpPosVec6.z = tmpeightZ;
-		transform.position = tmpPosVec6;
+		Vector3 position = transform.position;
+		position.z += 1;
+		transform.position = position;
 	}
 	
 	
