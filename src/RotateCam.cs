@@ -14,13 +14,12 @@ public class RotateCam : MonoBehaviour {
 
 		loopCount -= 1;
 		
-		float tmpVector = loopCount * 0.1f;
-		Quaternion tmpVecNorm = Camera.main.transform.rotation;
-		Vector3 tmpVecY = tmpVecNorm.eulerAngles;
+		Quaternion rotation = Camera.main.transform.rotation;
+		Vector3 angles = rotation.eulerAngles;
 		
-		tmpVecY.z = tmpVector;
-		tmpVecNorm.eulerAngles = tmpVecY;
-		Camera.main.transform.rotation = tmpVecNorm;
+		angles.z = loopCount * 0.1f;
+		rotation.eulerAngles = angles;
+		Camera.main.transform.rotation = rotation;
 		// One full turn (-360 degrees) brings the count back to 0, the same angle.
 		if (loopCount <= -3600)
 		{

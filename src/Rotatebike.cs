@@ -17,13 +17,12 @@ public class Rotatebike : MonoBehaviour {
 		
 		loopCount -= 1;
 		
-		float tmpVector = loopCount * 0.1f;
-		Quaternion tmpVecNorm = transform.rotation;
-		Vector3 tmpVecY = tmpVecNorm.eulerAngles;
+		Quaternion rotation = transform.rotation;
+		Vector3 angles = rotation.eulerAngles;
 		
-		tmpVecY.y = tmpVector;
-		tmpVecNorm.eulerAngles = tmpVecY;
-		transform.rotation = tmpVecNorm;
+		angles.y = loopCount * 0.1f;
+		rotation.eulerAngles = angles;
+		transform.rotation = rotation;
 		// One full turn (-360 degrees) brings the count back to 0, the same angle.
 		if (loopCount <= -3600)
 		{
