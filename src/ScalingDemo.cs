@@ -312,7 +312,7 @@ public class ScalingDemo : MonoBehaviour
 			
 			if (levelPage > 1)
 			{
-				if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f*4 + Screen.width/24, Screen.height/4.4f*2 + Screen.height/6, Screen.height/2.4f, Screen.height/12), prevTex) && levelPage > 1)
+				if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f*4 + Screen.width/24, Screen.height/4.4f*2 + Screen.height/6, Screen.height/2.4f, Screen.height/12), prevTex))
 				{
 					level_i-=8;
 					levelPage--;
@@ -321,7 +321,7 @@ public class ScalingDemo : MonoBehaviour
 			
 			if (levelPage < 7)
 			{
-				if (GUI.Button(new Rect(Screen.width/2 + Screen.height/4.8f*2 + Screen.width/24, Screen.height/4.4f*2 + Screen.height/6, Screen.height/2.4f - Screen.width/12, Screen.height/12), nextTex) && levelPage < 7)
+				if (GUI.Button(new Rect(Screen.width/2 + Screen.height/4.8f*2 + Screen.width/24, Screen.height/4.4f*2 + Screen.height/6, Screen.height/2.4f - Screen.width/12, Screen.height/12), nextTex))
 				{
 					level_i+=8;
 					levelPage++;
@@ -337,12 +337,9 @@ public class ScalingDemo : MonoBehaviour
 			}
 			else
 			{
-				if (!multiplayerMode)
+				if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f*4 + Screen.width/12, Screen.height/12, Screen.height/4.4f, Screen.height/8), singlePlyrTex))
 				{
-					if (GUI.Button(new Rect(Screen.width/2 - Screen.height/4.8f*4 + Screen.width/12, Screen.height/12, Screen.height/4.4f, Screen.height/8), singlePlyrTex))
-					{
-						multiplayerMode = true;
-					}
+					multiplayerMode = true;
 				}
 			}
 			
