@@ -23,10 +23,10 @@ public class FadeTexture : MonoBehaviour {
 	{
 		GUI.color = Color.white;
 		// Lerp clamps t, so alpha falls from 1 to 0 over the first second and then stays at 0.
-		float Timer = Mathf.Lerp(1.0f, 0.0f, (Time.time - StartTime));
+		float alpha = Mathf.Lerp(1.0f, 0.0f, (Time.time - StartTime));
 		
 		Color newColor = GUI.color;
-		newColor.a = Timer;
+		newColor.a = alpha;
 		GUI.color = newColor;
 		
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), theTexture);

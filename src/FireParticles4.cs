@@ -13,8 +13,8 @@ public class FireParticles4 : MonoBehaviour
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 		if (Input.GetMouseButtonDown(0) && Physics.Raycast(ray, out hit, 200.0f)) {
-			var instantiate = (GameObject)UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
-			UnityEngine.Object.Destroy(instantiate, 12.0f); // Add here also the value of the instantiated item lifetime
+			var particles = (GameObject)UnityEngine.Object.Instantiate(ParticleA, hit.point, Quaternion.identity);
+			UnityEngine.Object.Destroy(particles, 12.0f); // Add here also the value of the instantiated item lifetime
 
 		}
 	}

@@ -11,7 +11,7 @@ public class LevelProgress : MonoBehaviour {
 	/// </summary>
 	public virtual void Awake()
 	{
-		UnityEngine.Object.DontDestroyOnLoad((this.transform as Transform).gameObject);
+		UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
 	}
 	
 	public virtual void Start()

@@ -9,7 +9,6 @@ public   float rotationY  = 0.0f;
 public   bool mouseLockTabKey  = false;
 public   bool mouseHiddenF1Key  = false;
 public void Update(){
-  bool cursorVisible = true;
   // Tab toggles a freeze on mouse look; movement keys still work.
   if (Input.GetKeyDown(KeyCode.Tab)){mouseLockTabKey=!mouseLockTabKey;}
   if (mouseLockTabKey==false)
@@ -18,8 +17,8 @@ public void Update(){
 	  rotationY += Input.GetAxis("Mouse Y") * lookSpeed; 
   }
   if (  Input.GetKeyDown(KeyCode.F1)) {			
-	  // cursorVisible is always true here, so this checks whether the cursor is currently hidden.
-	  if(mouseHiddenF1Key==cursorVisible)
+	  // Shows the cursor again if F1 hid it, else hides and locks it.
+	  if(mouseHiddenF1Key)
 		{
 			Screen.showCursor = true;
 			Screen.lockCursor = false;
