@@ -466,8 +466,7 @@ public class LevelManagerMulti : MonoBehaviour {
 	}
 	
 	[RPC]
-	public virtual void SetBikeGlow(float tmpGlowNum) {
-		float glowAlpha = tmpGlowNum;
+	public virtual void SetBikeGlow(float glowAlpha) {
 		Color tmpColor = bikeMaterials[bikeMaterial].color;
 		
 		tmpColor.a = glowAlpha;
